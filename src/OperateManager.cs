@@ -395,10 +395,6 @@ public class OperateManager : MonoBehaviour
     /// </summary>
     public void ChangeMoney(long payMoney)
     {
-        if (payMoney < 0)
-        {
-            payMoney = -payMoney;
-        }
         gameData.money += payMoney;
         // Money is capped at 9,999,999,999,999.
         if (gameData.money >= 9999999999999)

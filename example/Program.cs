@@ -1,0 +1,32 @@
+// Starts the game: registers both scenes, loads scene 0 and reads commands from standard input.
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class Program
+{
+    public static void Main()
+    {
+        bool quit = false;
+        Application.quitting += () => quit = true;
+        Scenes.Register();
+        SceneManager.LoadScene(0);
+        Console.WriteLine("click PATH | type PATH TEXT | wait SECONDS | show [PATH] | quit");
+        string line;
+        while (!quit && (line = Console.ReadLine()) != null && line.Trim() != "quit")
+        {
+            if (line.Trim() == "")
+            {
+                continue;
+            }
+            try
+            {
+                Console.Write(Host.Run(line));
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("error: " + e.Message);
+            }
+        }
+    }
+}
