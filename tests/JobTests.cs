@@ -56,6 +56,7 @@ public class JobTests : Play
         Click("Canvas/MenuPanel/StopAnimation");
         Data.accounts[2].blackList = true;
         Data.unlock30W = true;
+        Click("Canvas/Bar/NextDay");
         Click("Canvas/Bar/Mail");
         Click("Canvas/EmailPanel/Content/0/bg");
         Click("Canvas/Bar/Menu");
@@ -64,7 +65,9 @@ public class JobTests : Play
         Om.ClickReturnHomeScreen();
         Click("Canvas/Continue");
         Wait(0.1);
-        Assert.Equal(1990, Data.money);
+        Assert.Equal(1910, Data.money);
+        Assert.Equal("1年1月2日", Text("Canvas/TopBar/Day"));
+        Assert.Equal("出租房", Text("Canvas/HousePanel/Owned/0/name"));
         Assert.Equal(pending, Data.listArticle[0].Accounts[1]);
         Assert.Equal("旧稿", Text("Canvas/ProductPanel/Content/0/name"));
         Assert.Equal("邮箱（1）", Text("Canvas/Bar/Mail/Text"));
@@ -388,9 +391,7 @@ public class JobTests : Play
         Assert.Equal(200, Data.inspiration);
         Data.listOwnPet[0].ownDays = 61;
         Data.listOwnPet[1].ownDays = 10;
-        Om.isMoreDay = true;
-        Om.NextDay();
-        Om.isMoreDay = false;
+        Click("Canvas/Bar/NextDay");
         Assert.Equal("草龟", Text("Canvas/PetPanel/Owned/0/name"));
         Assert.Equal("拥有数量：1", Text("Canvas/PetPanel/OwnNums"));
     }
@@ -450,7 +451,7 @@ public class JobTests : Play
         for (int i = 0; i < 40 && Data.money == 3000 && Data.inspiration == 20; i++)
         {
             Click("Canvas/Animal");
-            Assert.False(Shown("Canvas/AnimalTipsPanel/Text") && Data.isAnimalStop == false);
+            Assert.True(Data.isAnimalStop);
             Click("Canvas/AnimalTipsPanel/Close");
         }
         Assert.Matches("^你真幸运\n\n(灵感|金钱)\\+\\d+$", Text("Canvas/AnimalTipsPanel/Text"));
@@ -463,6 +464,8 @@ public class JobTests : Play
         NewGame();
         Click("Canvas/Bar/Articles");
         Assert.Equal(-1080, ((RectTransform)Get("Canvas/ProductPanel").transform).anchoredPosition.x);
+        Wait(0.25);
+        Assert.Equal(0, ((RectTransform)Get("Canvas/ProductPanel").transform).anchoredPosition.x);
         Click("Canvas/Bar/Mail");
         Assert.Equal(1080, ((RectTransform)Get("Canvas/EmailPanel").transform).anchoredPosition.x);
         Wait(0.25);
