@@ -327,7 +327,7 @@ namespace UnityEngine
 
     public enum FontStyle
     {
-        Normal, Bold, Italic, BoldAndItalic
+        Normal, Bold
     }
 
     public static class Random
