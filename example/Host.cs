@@ -129,8 +129,12 @@ public static class Host
         {
             // Rows that share a name are shown by their index.
             string name = go.transform.GetChild(i).gameObject.name;
-            bool shared = go.transform.Find(name) != go.transform.GetChild(i) || (i + 1 < go.transform.childCount && go.transform.GetChild(i + 1).gameObject.name == name);
-            Show(go.transform.GetChild(i).gameObject, path + "/" + (shared ? i.ToString() : name), sb);
+            int same = 0;
+            for (int k = 0; k < go.transform.childCount; k++)
+            {
+                same += go.transform.GetChild(k).gameObject.name == name ? 1 : 0;
+            }
+            Show(go.transform.GetChild(i).gameObject, path + "/" + (same > 1 ? i.ToString() : name), sb);
         }
     }
 }

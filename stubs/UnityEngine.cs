@@ -118,7 +118,7 @@ namespace UnityEngine
         public static GameObject Find(string name)
         {
             string[] parts = name.Split('/', 2);
-            foreach (GameObject go in all.ToArray())
+            foreach (GameObject go in all)
             {
                 if (go.name != parts[0] || !go.activeInHierarchy)
                 {
@@ -236,10 +236,7 @@ namespace UnityEngine
         {
             if (!methods.TryGetValue((GetType(), message), out MethodInfo m))
             {
-                for (Type t = GetType(); t != null && m == null; t = t.BaseType)
-                {
-                    m = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, Type.EmptyTypes);
-                }
+                m = GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
                 methods[(GetType(), message)] = m;
             }
             try

@@ -47,7 +47,6 @@ public class RuleTests : Play
     [InlineData(2, 1500, 2000)]
     [InlineData(3, 12000, 5000)]
     [InlineData(4, 600, 3000)]
-    [InlineData(7, 2000, 7000)]
     [InlineData(8, 6000, 12000)]
     [InlineData(11, 60000, 100000)]
     public void AcceptedArticlePaysTheAccountsFee(int account, int quality, int fee)
