@@ -11,6 +11,8 @@ public static class Program
         Application.quitting += () => quit = true;
         Scenes.Register();
         SceneManager.LoadScene(0);
+        // As in the player, a frame runs before the first input and after each command.
+        Player.Run(Player.FrameLength);
         Console.WriteLine("click PATH | type PATH TEXT | wait SECONDS | show [PATH] | quit");
         string line;
         while (!quit && (line = Console.ReadLine()) != null && line.Trim() != "quit")
@@ -22,6 +24,7 @@ public static class Program
             try
             {
                 Console.Write(Host.Run(line));
+                Player.Run(Player.FrameLength);
             }
             catch (Exception e)
             {

@@ -136,6 +136,10 @@ public class EmailManager : MonoBehaviour
     {
         for (int i = listEmail.Count-1; i >=0; i--)
         {
+            if (listEmail[i].unread)
+            {
+                RefreshUnread(false);
+            }
             Destroy(listEmail[i].GetRect().gameObject);
             listEmail.Remove(listEmail[i]);
             if (listEmail.Count >= 5)

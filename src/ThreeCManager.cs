@@ -72,6 +72,13 @@ public class ThreeCManager : MonoBehaviour
         goodObj.transform.Find("state").GetComponent<Button>().onClick.AddListener(() => { ClickSell(newGood); });
         newGood.SetRect(goodObj.transform);
         newGood.RefreshText();
+
+        // Beyond six gadgets, each new one lowers the content's bottom edge by 122 so the list can scroll.
+        if (listOwnGood.Count > 6)
+        {
+            RectTransform rect = ownGoodsRect.GetComponent<RectTransform>();
+            rect.offsetMin = new Vector2(rect.offsetMin.x, rect.offsetMin.y - 122);
+        }
     }
 
     public void ClickSell(OwnGood ownGood)

@@ -252,6 +252,7 @@ public class JobTests : Play
         Assert.Equal("哥哥", Text("Canvas/EmailPanel/Content/0/addresser"));
         Click("Canvas/EmailPanel/DeleteAll");
         Assert.Equal(0, Get("Canvas/EmailPanel/Content").transform.childCount);
+        Assert.Equal("邮箱", Text("Canvas/Bar/Mail/Text"));
         Assert.Empty(Data.listEmail);
     }
 
@@ -415,6 +416,12 @@ public class JobTests : Play
         Assert.Equal(money + earphones.sellPrice, Data.money);
         Assert.Empty(Data.listOwnGood);
         Assert.Equal(0, Get("Canvas/GadgetPanel/Owned").transform.childCount);
+        Data.money = 7000;
+        for (int i = 0; i < 7; i++)
+        {
+            Click("Canvas/GadgetPanel/Goods/4/state");
+        }
+        Assert.Equal(-122, ((RectTransform)Get("Canvas/GadgetPanel/Owned").transform).offsetMin.y);
     }
 
     [Fact]
