@@ -6,7 +6,7 @@ public class StoryManager : MonoBehaviour
     public EmailManager emailManager;
 
     /// <summary>
-    /// 新游戏开始 the brother's money, the same 3000 that a revive restores, and his welcome mail
+    /// 新游戏开始：哥哥打来3000元（与复活时相同），并发来欢迎邮件
     /// </summary>
     public void BeginStory()
     {

@@ -18,7 +18,7 @@ public class Theme : MonoBehaviour
     }
 
     /// <summary>
-    /// 刷新热度 called once per new game day
+    /// 刷新热度，每个新的一天调用一次
     /// </summary>
     public void Updateinfluence()
     {
