@@ -54,12 +54,11 @@ public class Article
                 if (Accounts[i] == 0)
                 {
                     EmailManager emailManager = GameObject.Find("Email Manager").GetComponent<EmailManager>();
-                    // An account that blacklisted the player silently drops the piece; the return
-                    // skips every later account for this article on this day.
+                    // An account that blacklisted the player silently drops the piece.
                     if (emailManager.accounts[i].blackList)
                     {
                         Accounts[i] = -100;
-                        return;
+                        continue;
                     }
 
                     // Once published anywhere, any later acceptance is treated as a multiple
@@ -75,9 +74,6 @@ public class Article
                             string content = "\n\n  很遗憾的投稿您  您的作品\n\n  " + this.title + "涉嫌抄袭\n\n  您已被我们公众号拉黑\n\n  稿子永不录用";
                             emailManager.CreateEmail(emailManager.accounts[i].name, title, date, content, true, true);
                             emailManager.accounts[i].blackList = true;
-                            // These returns leave Accounts[i] at zero rather than -100 and stop
-                            // countdowns for later accounts this day.
-                            return;
                         }
                         else if (makeUp)
                         {
@@ -86,7 +82,6 @@ public class Article
                             string content = "\n\n  经仔细审核  我们发现您的作品\n\n  " + this.title + "涉嫌洗稿\n\n  您已被我们公众号拉黑\n\n  稿子永不录用";
                             emailManager.CreateEmail(emailManager.accounts[i].name, title, date, content, true, true);
                             emailManager.accounts[i].blackList = true;
-                            return;
                         }
                         else if (quality >= emailManager.accounts[i].GetRequire())
                         {

@@ -165,10 +165,10 @@ public class ArticleManager : MonoBehaviour
         {
             ArticlePanel.transform.Find("Frame/Fans").gameObject.SetActive(false);
         }
+        ArticlePanel.transform.Find("Frame/Views").GetComponent<Text>().text = "阅读量："+article.views;
+        ArticlePanel.transform.Find("Frame/Platform").GetComponent<Text>().text = "发表平台："+article.platform;
         if (article.stateOfPublish)
         {
-            ArticlePanel.transform.Find("Frame/Views").GetComponent<Text>().text = "阅读量："+article.views;
-            ArticlePanel.transform.Find("Frame/Platform").GetComponent<Text>().text = "发表平台："+article.platform;
             ArticlePanel.transform.Find("Frame/Contribute").gameObject.SetActive(false);
         }
         else

@@ -109,8 +109,13 @@ public class OperateManager : MonoBehaviour
         // With no file nothing is read and gameData keeps its defaults.
         if (File.Exists(path))
         {
-            StreamReader sr = new StreamReader(path);
-            JsonData jd = JsonMapper.ToObject(DecryptString(sr.ReadToEnd(), key));
+            string json = DecryptString(File.ReadAllText(path), key);
+            // A save that cannot be decrypted is read as no save.
+            if (json == "")
+            {
+                return;
+            }
+            JsonData jd = JsonMapper.ToObject(json);
             //全局开关
             gameData.isAnimalStop = jd["isAnimalStop"].ValueAsBoolean();
             animalManager.RefreshMenuInfo();
@@ -210,7 +215,6 @@ public class OperateManager : MonoBehaviour
                 gameData.unlock30W = jd["unlock30W"].ValueAsBoolean();
                 gameData.unlockMilion = jd["unlockMilion"].ValueAsBoolean();
             }
-            sr.Close();
             articleManager.CheckEmpty();
         }
     }

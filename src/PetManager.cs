@@ -159,6 +159,12 @@ public class PetManager : MonoBehaviour
     {
         Destroy(ownGood.GetRect().gameObject);
         listOwnPet.Remove(ownGood);
+        // Gives back the 122 that the pet's row added beyond six.
+        if (listOwnPet.Count >= 6)
+        {
+            RectTransform rect = ownGoodsRect.GetComponent<RectTransform>();
+            rect.offsetMin = new Vector2(rect.offsetMin.x, rect.offsetMin.y + 122);
+        }
         RefreshOwnNums();
     }
 

@@ -214,6 +214,10 @@ public class JobTests : Play
         Assert.Equal("30万+", Text("Canvas/ProductPanel/Content/0/views"));
         Assert.StartsWith("稿 广告费已到账", Mails[0]);
         Assert.Equal(3000 - 80 * days + 200 + 250000, Data.money);
+        Open(own);
+        Open(AddArticle(1));
+        Assert.Equal("阅读量：0", Text("Canvas/ArticlePanel/Frame/Views"));
+        Assert.Equal("发表平台：无", Text("Canvas/ArticlePanel/Frame/Platform"));
     }
 
     [Fact]
