@@ -117,34 +117,34 @@ public class OperateManager : MonoBehaviour
             }
             JsonData jd = JsonMapper.ToObject(json);
             //全局开关
-            gameData.isAnimalStop = jd["isAnimalStop"].ValueAsBoolean();
+            gameData.isAnimalStop = (bool)jd["isAnimalStop"];
             animalManager.RefreshMenuInfo();
             //玩家个人信息
             gameData.penName = jd["penName"].ToString();
             // Money is a long and is parsed from its text so values above the int range survive.
             gameData.money = long.Parse(jd["money"].ToString());
-            gameData.year = jd["year"].ValueAsInt();
-            gameData.month = jd["month"].ValueAsInt();
-            gameData.day = jd["day"].ValueAsInt();
+            gameData.year = (int)jd["year"];
+            gameData.month = (int)jd["month"];
+            gameData.day = (int)jd["day"];
             personInfoManager.RefreshPersonInfo("all");
             //写作素质
-            gameData.writingAbility = jd["writingAbility"].ValueAsInt();
+            gameData.writingAbility = (int)jd["writingAbility"];
             //金手指
-            gameData.inspiration = jd["inspiration"].ValueAsInt();
+            gameData.inspiration = (int)jd["inspiration"];
             //吸粉信息
-            gameData.totalArticles = jd["totalArticles"].ValueAsInt();
-            gameData.fans = jd["fans"].ValueAsInt();
+            gameData.totalArticles = (int)jd["totalArticles"];
+            gameData.fans = (int)jd["fans"];
             RefreshHonor();
             //公众号信息
             for (int i = 0; i < jd["accounts"].Count; i++)
             {
                 // This writes into the entries already in gameData.accounts, so a save must not
                 // list more accounts than that collection holds.
-                gameData.accounts[i].blackList = jd["accounts"][i]["blackList"].ValueAsBoolean();
-                gameData.accounts[i].fans = jd["accounts"][i]["fans"].ValueAsInt();
-                gameData.accounts[i].totalArticles = jd["accounts"][i]["totalArticles"].ValueAsInt();
+                gameData.accounts[i].blackList = (bool)jd["accounts"][i]["blackList"];
+                gameData.accounts[i].fans = (int)jd["accounts"][i]["fans"];
+                gameData.accounts[i].totalArticles = (int)jd["accounts"][i]["totalArticles"];
                 gameData.accounts[i].totalViews = long.Parse(jd["accounts"][i]["totalViews"].ToString());
-                gameData.accounts[i].maxViews = jd["accounts"][i]["maxViews"].ValueAsInt();
+                gameData.accounts[i].maxViews = (int)jd["accounts"][i]["maxViews"];
             }
             //文章信息
             for (int i = 0; i < jd["listArticle"].Count; i++)
@@ -153,17 +153,17 @@ public class OperateManager : MonoBehaviour
                 string style = jd["listArticle"][i]["style"].ToString();
                 string content = jd["listArticle"][i]["content"].ToString();
                 string platform = jd["listArticle"][i]["platform"].ToString();
-                bool pagiarize = jd["listArticle"][i]["pagiarize"].ValueAsBoolean();
-                bool makeUp = jd["listArticle"][i]["makeUp"].ValueAsBoolean();
-                int quality = jd["listArticle"][i]["quality"].ValueAsInt();
-                bool stateOfPublish = jd["listArticle"][i]["stateOfPublish"].ValueAsBoolean();
-                int views = jd["listArticle"][i]["views"].ValueAsInt();
-                int attracFans = jd["listArticle"][i]["attracFans"].ValueAsInt();
+                bool pagiarize = (bool)jd["listArticle"][i]["pagiarize"];
+                bool makeUp = (bool)jd["listArticle"][i]["makeUp"];
+                int quality = (int)jd["listArticle"][i]["quality"];
+                bool stateOfPublish = (bool)jd["listArticle"][i]["stateOfPublish"];
+                int views = (int)jd["listArticle"][i]["views"];
+                int attracFans = (int)jd["listArticle"][i]["attracFans"];
                 int accountNums = jd["listArticle"][i]["Accounts"].Count;
                 int[] Accounts = new int[accountNums];
                 for (int j = 0; j < accountNums; j++)
                 {
-                    Accounts[j] = jd["listArticle"][i]["Accounts"][j].ValueAsInt();
+                    Accounts[j] = (int)jd["listArticle"][i]["Accounts"][j];
                 }
                 // Articles are rebuilt through the manager so their UI entries are created along
                 // with the data.
@@ -176,31 +176,31 @@ public class OperateManager : MonoBehaviour
                 string title = jd["listEmail"][i]["title"].ToString();
                 string time = jd["listEmail"][i]["time"].ToString();
                 string content = jd["listEmail"][i]["content"].ToString();
-                bool unread = jd["listEmail"][i]["unread"].ValueAsBoolean();
+                bool unread = (bool)jd["listEmail"][i]["unread"];
                 emailManager.CreateEmail(addresser, title, time, content, unread, false);
             }
             //3c信息
             for (int i = 0; i < jd["listOwnGood"].Count; i++)
             {
-                int goodType = jd["listOwnGood"][i]["goodType"].ValueAsInt();
-                int sellPrice = jd["listOwnGood"][i]["sellPrice"].ValueAsInt();
-                int ownDays = jd["listOwnGood"][i]["ownDays"].ValueAsInt();
+                int goodType = (int)jd["listOwnGood"][i]["goodType"];
+                int sellPrice = (int)jd["listOwnGood"][i]["sellPrice"];
+                int ownDays = (int)jd["listOwnGood"][i]["ownDays"];
                 threeCManager.CreateOwnGood(goodType, sellPrice, ownDays);
             }
             //房产信息
             for (int i = 0; i < jd["listOwnHouse"].Count; i++)
             {
-                int goodType = jd["listOwnHouse"][i]["goodType"].ValueAsInt();
-                int sellPrice = jd["listOwnHouse"][i]["sellPrice"].ValueAsInt();
-                int ownDays = jd["listOwnHouse"][i]["ownDays"].ValueAsInt();
+                int goodType = (int)jd["listOwnHouse"][i]["goodType"];
+                int sellPrice = (int)jd["listOwnHouse"][i]["sellPrice"];
+                int ownDays = (int)jd["listOwnHouse"][i]["ownDays"];
                 houseManager.CreateOwnGood(goodType, sellPrice, ownDays);
             }
             //宠物信息
             for(int i = 0;i < jd["listOwnPet"].Count;i ++)
             {
-                int goodType = jd["listOwnPet"][i]["goodType"].ValueAsInt();
-                int sellPrice = jd["listOwnPet"][i]["sellPrice"].ValueAsInt();
-                int ownDays = jd["listOwnPet"][i]["ownDays"].ValueAsInt();
+                int goodType = (int)jd["listOwnPet"][i]["goodType"];
+                int sellPrice = (int)jd["listOwnPet"][i]["sellPrice"];
+                int ownDays = (int)jd["listOwnPet"][i]["ownDays"];
                 petManager.CreateOwnGood(goodType, sellPrice, ownDays);
             }
             //字数扩容
@@ -210,10 +210,10 @@ public class OperateManager : MonoBehaviour
             }
             else
             {
-                gameData.capacity = jd["capacity"].ValueAsInt();
-                gameData.unlock10W = jd["unlock10W"].ValueAsBoolean();
-                gameData.unlock30W = jd["unlock30W"].ValueAsBoolean();
-                gameData.unlockMilion = jd["unlockMilion"].ValueAsBoolean();
+                gameData.capacity = (int)jd["capacity"];
+                gameData.unlock10W = (bool)jd["unlock10W"];
+                gameData.unlock30W = (bool)jd["unlock30W"];
+                gameData.unlockMilion = (bool)jd["unlockMilion"];
             }
             articleManager.CheckEmpty();
         }
