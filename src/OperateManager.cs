@@ -40,8 +40,8 @@ public class OperateManager : MonoBehaviour
 
     void Awake()
     {
-        // -1 is SleepTimeout.NeverSleep, so the screen stays on while the game runs.
-        Screen.sleepTimeout = -1;
+        // The screen stays on while the game runs.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         isNewDay = true;
     }
     void Start ()
