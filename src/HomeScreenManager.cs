@@ -41,9 +41,9 @@ public class HomeScreenManager : MonoBehaviour
         {
             // The scene must contain an object named exactly "Global Data" with a GlobalData
             // component. It carries the pen name and isLoad into scene 1.
-            GlobalData copy = GameObject.Find("Global Data").GetComponent<GlobalData>();
-            copy.isLoad = false;
-            copy.penName = name;
+            GlobalData globalData = GameObject.Find("Global Data").GetComponent<GlobalData>();
+            globalData.isLoad = false;
+            globalData.penName = name;
             SceneManager.LoadScene(1);
         }
 
